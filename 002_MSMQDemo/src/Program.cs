@@ -1,0 +1,19 @@
+namespace MSMQ.Demo
+{
+  using System;
+
+    class Program
+    {
+        static void Main(string[] args)
+        {
+
+            PetShop.BLL.Order order = new PetShop.BLL.Order();
+
+            // Cast makes the literal decimal; a bare 50.00 would be a double.
+            order.Insert(new PetShop.Model.OrderInfo(1, DateTime.Now, "100", (decimal)50.00));
+
+            Console.WriteLine("Insert Ok！");
+        }
+    }
+
+}
