@@ -13,6 +13,9 @@ namespace MSMQ.Demo
             order.Insert(new PetShop.Model.OrderInfo(1, DateTime.Now, "100", (decimal)50.00));
 
             Console.WriteLine("Insert Ok！");
+
+            // Mono's queue provider keeps its threads alive after a send; end the process here.
+            Environment.Exit(0);
         }
     }
 
