@@ -17,6 +17,13 @@ namespace Tests
             public string Extra { get; set; }
         }
 
+        public struct Point
+        {
+            public int Id { get; set; }
+
+            public string Name { get; set; }
+        }
+
         public class Loaded : IFlyweight<string>
         {
             public static int Loads;
@@ -94,6 +101,9 @@ namespace Tests
             Assert.Equal(5, item.Id);
             Assert.Equal("x", item.Name);
             Assert.Null(item.Extra);
+            var point = Row().ToObject<Point>();
+            Assert.Equal(5, point.Id);
+            Assert.Equal("x", point.Name);
         }
 
         [Fact]

@@ -98,7 +98,8 @@ namespace System.Data
             MethodInfo methodInfo = null;
             // For value types default(T) is already a usable instance; reference types need a new
             // one via the new() constraint.
-            T instance = default(T) != null ? default(T) : Activator.CreateInstance<T>();;
+            // The instance is boxed once, so the setters below change the copy that is returned.
+            object instance = default(T) != null ? default(T) : Activator.CreateInstance<T>();;
             var properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
             foreach (PropertyInfo property in properties)
             {
@@ -114,7 +115,7 @@ namespace System.Data
                 }
             }
 
-            return instance;
+            return (T)instance;
         }
 
         public static void AddRange (this DataRowCollection dataRowCollection, DataRow[] rows)
