@@ -13,6 +13,15 @@ namespace Tests
         {
             using (var queue = new MessageQueue(Order.QueuePath))
             {
+                // A receive declares the queue on a new broker, where Purge alone would not find it.
+                try
+                {
+                    queue.Receive(TimeSpan.Zero);
+                }
+                catch (MessageQueueException)
+                {
+                }
+
                 queue.Purge();
                 var date = new DateTime(2026, 12, 14, 10, 30, 0);
                 new Order().Insert(new OrderInfo(1, date, "100", 50.00m));
