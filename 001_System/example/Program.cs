@@ -3,7 +3,6 @@ namespace Example
     using System;
     using System.Collections.Generic;
     using System.Data;
-    using System.Linq;
     using DNetFwEx;
 
     /// <summary>
@@ -30,7 +29,7 @@ namespace Example
     {
         static string Show<T>(IEnumerable<T> items)
         {
-            return "[" + string.Join(", ", items.Select(item => item.ToString()).ToArray()) + "]";
+            return "[" + string.Join(", ", items) + "]";
         }
 
         static void Main(string[] args)
