@@ -86,6 +86,8 @@ namespace Tests
             Assert.Equal(new Dictionary<string, int> { { "Id", 5 } }, Row().ToDictionary<int>(out exceptionColumns));
             Assert.Equal(new Dictionary<string, object> { { "Name", "x" } }, exceptionColumns);
             Assert.Equal(new Dictionary<string, string> { { "Name", "x" } }, Row().ToDictionary<string>());
+            Assert.Empty(((DataRow)null).ToDictionary<string>(out exceptionColumns));
+            Assert.Empty(exceptionColumns);
 
             // A detached row's empty cells are DBNull.
             var detached = Row().Table.NewRow();
