@@ -5,12 +5,12 @@ namespace System
     public class MessageObject
     {
         /// <summary>
-        /// Parameters are 32-bit, so lParam carries the negative power value directly.
+        /// wParam and lParam are pointer-sized, so a negative lParam reaches the call sign-extended.
         /// </summary>
         [DllImport(dllName: "user32.dll", EntryPoint="SendMessage")]
         protected static extern int SendMessage(IntPtr hWnd,        // handle to destination window
                                             uint Msg,           // message
-                                            int wParam,         // first message parameter
-                                            int lParam);
+                                            IntPtr wParam,      // first message parameter
+                                            IntPtr lParam);
     }
 }

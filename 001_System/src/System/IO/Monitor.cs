@@ -28,7 +28,7 @@ namespace System.IO
         {
             // lParam -1 asks for power on; the broadcast handle sends to every top-level window,
             // and SendMessage waits for each to handle it.
-            MessageObject.SendMessage(hWnd: Monitor.HWND_BROADCAST, Msg: Monitor.WM_SYSCOMMAND, wParam: Monitor.SC_MONITORPOWER, lParam: -1);
+            MessageObject.SendMessage(hWnd: Monitor.HWND_BROADCAST, Msg: Monitor.WM_SYSCOMMAND, wParam: (IntPtr)Monitor.SC_MONITORPOWER, lParam: (IntPtr)(-1));
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace System.IO
 		public static void TurnOff()
         {
             // lParam 2 asks for power off, in place of 1 for low power.
-            MessageObject.SendMessage(hWnd: Monitor.HWND_BROADCAST, Msg: Monitor.WM_SYSCOMMAND, wParam: Monitor.SC_MONITORPOWER, lParam: 2);
+            MessageObject.SendMessage(hWnd: Monitor.HWND_BROADCAST, Msg: Monitor.WM_SYSCOMMAND, wParam: (IntPtr)Monitor.SC_MONITORPOWER, lParam: (IntPtr)2);
         }
     }
 }
