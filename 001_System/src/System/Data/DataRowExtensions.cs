@@ -95,15 +95,14 @@ namespace System.Data
         public static T ToObject<T>(this DataRow dataRow) where T : new()
         {
             var type = typeof(T);
-            MethodInfo methodInfo = null;
             // For value types default(T) is already a usable instance; reference types need a new
             // one via the new() constraint.
             // The instance is boxed once, so the setters below change the copy that is returned.
-            object instance = default(T) != null ? default(T) : Activator.CreateInstance<T>();;
+            object instance = default(T) != null ? default(T) : Activator.CreateInstance<T>();
             var properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
             foreach (PropertyInfo property in properties)
             {
-                methodInfo = property.GetSetMethod();
+                var methodInfo = property.GetSetMethod();
 
                 // Properties with no same-named column keep their default value.
                 if (!dataRow.Table.Columns.Contains(property.Name)) continue;
