@@ -128,13 +128,11 @@ namespace System.Data
             }
         }
 
-        public static List<TValue> ToList<TValue>(this DataRow dataRowSource)
+        public static List<TValue> ToList<TValue>(this DataRow dataRow)
         {
-            var dataRow = dataRowSource.ItemArray;
             // Column names are dropped and non-matching cells are skipped, so positions in the
             // list need not match column positions.
-            var outgoing = dataRow.Where(item => item is TValue).Select(item => (TValue) item);
-            return outgoing.ToList<TValue>();
+            return dataRow.ItemArray.Where(item => item is TValue).Select(item => (TValue) item).ToList<TValue>();
         }
 
         /// <summary>  
