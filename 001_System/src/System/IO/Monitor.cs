@@ -12,14 +12,14 @@ namespace System.IO
         /// A system command is routed through the window's default procedure, which acts on
         /// SC_MONITORPOWER.
         /// </summary>
-        private const uint WM_SYSCOMMAND = 274; /* 0x112 */
-        private const int SC_MONITORPOWER = 61808; /* 0xF170 */
+        private const uint WM_SYSCOMMAND = 0x0112;
+        private const int SC_MONITORPOWER = 0xF170;
             // Defines the message that will be sent to TurnOn or TurnOff the specified
             // monitor (0xFFFF, or HWND_BROADCAST), to change the state of the monitor(s) 
             // whether all or specified monitor(s)…
 
         // identifier of target window: system broadcasts to all top-level windows…
-        static readonly IntPtr HWND_BROADCAST = new IntPtr(65535);
+        static readonly IntPtr HWND_BROADCAST = new IntPtr(0xFFFF);
 
         /// <summary>
         /// Turn the monitor on
