@@ -9,8 +9,7 @@ namespace MSMQ.Demo
 
             PetShop.BLL.Order order = new PetShop.BLL.Order();
 
-            // Cast makes the literal decimal; a bare 50.00 would be a double.
-            order.Insert(new PetShop.Model.OrderInfo(1, DateTime.Now, "100", (decimal)50.00));
+            order.Insert(new PetShop.Model.OrderInfo(1, DateTime.Now, "100", 50.00m));
 
             Console.WriteLine("Insert Ok！");
 
